@@ -207,10 +207,9 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						// A colon goes back in only after the first value piece. Later pieces are
-						// appended with nothing between them, so a URL with more than one colon
-						// comes back shorter than it was sent.
-						if (lineVal == 1) 
+						// A colon goes back in between every two value pieces, so a URL keeps all of
+						// its colons, the port's included.
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -292,7 +291,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -309,7 +308,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -434,7 +433,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -488,7 +487,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -577,7 +576,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
@@ -664,7 +663,7 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						if (lineVal == 1) 
+						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
 						}
