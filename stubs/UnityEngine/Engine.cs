@@ -85,9 +85,8 @@ namespace UnityEngine
 
 		internal static void ClearScene()
 		{
-			foreach (GameObject g in sceneObjects)
-				g.destroyed = true;
-			sceneObjects.Clear();
+			foreach (GameObject g in sceneObjects.ToArray())
+				Remove(g);
 			routines.Clear();
 			pendingDestroy.Clear();
 		}
@@ -137,6 +136,7 @@ namespace UnityEngine
 					Remove(child.gameObject);
 				g.transform.parent = null;
 				sceneObjects.Remove(g);
+				g.components.ForEach(c => c.destroyed = true);
 			}
 			else if (o is Component c)
 				c.gameObject.components.Remove(c);
