@@ -64,8 +64,8 @@ public static class Host
 				case "tap": Tap(words[1], words.Length > 2 ? Find(words[2], string.Join(" ", words.Skip(3))) : null); break;
 				case "type": Find(words[1], "").GetComponent<InputField>().text = string.Join(" ", words.Skip(2)); break;
 				case "camera": VuforiaARController.Instance.StartCamera(); break;
-				case "reco": Object.FindObjectOfType<CloudRecoBehaviour>().ReportResult(rest); break;
-				case "track": Object.FindObjectOfType<TrackableBehaviour>().ReportStatus(Enum.Parse<TrackableBehaviour.Status>(rest)); break;
+				case "reco": Only<CloudRecoBehaviour>().ReportResult(rest); break;
+				case "track": Only<TrackableBehaviour>().ReportStatus(Enum.Parse<TrackableBehaviour.Status>(rest)); break;
 				case "drag": Input.FeedDrag(float.Parse(rest, CultureInfo.InvariantCulture)); Engine.RunFrames(1); break;
 				case "pause": Engine.Pause(true); break;
 				case "resume": Engine.Pause(false); break;
@@ -75,13 +75,14 @@ public static class Host
 				default: Console.WriteLine("Unknown action " + words[0] + "; actions: " + Actions); break;
 			}
 		}
-		catch (TargetInvocationException e)
+		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
 		{
-			Console.WriteLine("[exception] " + words[1] + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+			Console.WriteLine("Can't " + line.Trim() + " in scene " + SceneManager.ActiveSceneName + ": " + e.Message);
 		}
 		catch (Exception e)
 		{
-			Console.WriteLine("Can't " + line.Trim() + " in scene " + SceneManager.ActiveSceneName + ": " + e.Message);
+			Exception thrown = e is TargetInvocationException ? e.InnerException : e;
+			Console.WriteLine("[exception] " + line.Trim() + ": " + thrown.GetType().Name + ": " + thrown.Message + " " + thrown.StackTrace?.Split('\n')[0].Trim());
 		}
 		return true;
 	}
@@ -99,6 +100,11 @@ public static class Host
 		method.Invoke(script, method.GetParameters().Select(p => p.ParameterType == typeof(GameObject) ? tapped : (object)tapped?.GetComponent<Button>()).ToArray());
 	}
 
+	static T Only<T>()
+	{
+		return Object.FindObjectOfType<T>() ?? throw new ArgumentException("no active " + typeof(T).Name);
+	}
+
 	// An object of the scene by name, active ones first; a label picks among buttons of one name.
 	static GameObject Find(string name, string label)
 	{
@@ -112,7 +118,7 @@ public static class Host
 		Console.WriteLine(shown.name + ": active " + shown.activeSelf + ", in hierarchy " + shown.activeInHierarchy + ", parent " + (t.parent?.name ?? "none") + ", tag " + shown.tag
 			+ ", position " + t.localPosition + ", rotation " + t.localRotation.eulerAngles + ", scale " + t.localScale);
 		foreach (Component c in shown.GetComponents<Component>().Where(c => c.GetType() != typeof(Transform)))
-			Console.WriteLine("  " + c.GetType().Name + (c.GetType().Assembly.GetName().Name == "Assembly-CSharp" ? "" : string.Concat(c.GetType().GetProperties()
+			Console.WriteLine("  " + c.GetType().Name + (c.GetType().Assembly.GetName().Name == "Assembly-CSharp" ? (((Behaviour)c).enabled ? "" : " (disabled)") : string.Concat(c.GetType().GetProperties()
 				.Where(p => p.DeclaringType != typeof(Object) && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(Transform))
 				.Select(p => ", " + p.Name + " " + Format(p.GetValue(c))))));
 	}

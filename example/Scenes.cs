@@ -35,11 +35,11 @@ public static class Scenes
 		return made;
 	}
 
-	// A UI button with a child Text holding its label.
+	// A UI button with a child Text, named after it, holding its label.
 	static GameObject UIButton(string name, GameObject parent, bool active, string label, params Type[] components)
 	{
 		GameObject button = Make(name, parent, active, components.Append(typeof(Button)).ToArray());
-		Make("Text", button, true, typeof(Text)).GetComponent<Text>().text = label;
+		Make(name + "Label", button, true, typeof(Text)).GetComponent<Text>().text = label;
 		return button;
 	}
 

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.Analytics;
 
 //ContentManager controls the content of the AR object
-public class ContentManager : MonoBehaviour, ITrackableEventHandler
+public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoEventHandler
 {
 	// Linked references to gameobjects
     public GameObject ARCamera;
@@ -80,6 +80,12 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		// Kept so OnCancel can turn cloud scanning back on after an experience ends.
 		mCloudRecoBehaviour = GameObject.FindObjectOfType<CloudRecoBehaviour>();
 
+		if (mCloudRecoBehaviour)
+		{
+			// register this handler for recognised targets
+			mCloudRecoBehaviour.RegisterEventHandler((ICloudRecoEventHandler)this);
+		}
+
 		// Renderers, colliders, canvases and lights stay off until ShowObject, so nothing flashes
 		// on the target before its content has loaded.
 		HideObject ();
@@ -91,8 +97,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 	{
 
 		// mIsShowingARData is set by TargetCreated and cleared by TargetDeleted; the one-off setup
-		// below also depends on mARData, which LoadJSONARData fills in.
-		if (mIsShowingARData)
+		// below waits until LoadJSONARData has filled in mARData.
+		if (mIsShowingARData && !mIsLoadingARData)
 		{
 			// mIsTargetActive keeps the setup to one run per target. TargetCreated and
 			// TargetDeleted reset it to false, so the next recognised target is set up again.
@@ -714,10 +720,12 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				CanSpin = false;
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180") && mARData.ModelInteractionOnFound.Equals ("STATIC")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 			} 
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360") && mARData.ModelInteractionOnFound.Equals ("STATIC")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 			} 
 			else if (mARData.ModelInteractionOnExpand.Equals ("STATIC") && mARData.ModelInteractionOnFound.Equals ("AUTOROTATE")) {
 				CanSpin = true;
@@ -761,12 +769,13 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				}
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180") && mARData.ModelInteractionOnFound.Equals ("AUTOROTATE")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				CanSpin = true;
 			}
-		} else {
-			if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
 					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
@@ -776,11 +785,13 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360") && mARData.ModelInteractionOnFound.Equals ("AUTOROTATE")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				CanSpin = true;
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC180")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
 					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
@@ -821,10 +832,12 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				CanSpin = false;
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC180") && mARData.ModelInteractionOnExpand.Equals ("STATIC")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 			} 
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC360") && mARData.ModelInteractionOnExpand.Equals ("STATIC")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 			} 
 			else if (mARData.ModelInteractionOnFound.Equals ("STATIC") && mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE")) {
 				CanSpin = true;
@@ -868,11 +881,13 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				}
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC180") && mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				CanSpin = true;
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC180") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
 					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
@@ -882,11 +897,13 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				}
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC360") && mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				CanSpin = true;
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("DYNAMIC360") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180")) {
-				GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
+				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
+					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
 					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
@@ -1137,6 +1154,14 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		mIsLoadingARData = false;
 		mIsTargetActive = false;
 		mARData = null;
+		CanSpin = false;
+	}
+
+	//implementation of ICloudRecoEventHandler. A recognised target pauses scanning and loads its content
+	public void OnNewSearchResult(TargetSearchResult targetSearchResult)
+	{
+		mCloudRecoBehaviour.CloudRecoEnabled = false;
+		TargetCreated (targetSearchResult.MetaData);
 	}
 
 	//implementation of ITrackableEventHandler. Validate tracking of each target
@@ -1186,7 +1211,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 	// Executes when target is found. Sets up positions, interaction and button/logo setup
 	private void TargetFound ()
 	{
-		if (mIsShowingARData) 
+		if (mIsShowingARData && !mIsLoadingARData) 
 		{			
 			ResetTargetCoords ();
 			Setup3DPosition ();
@@ -1202,7 +1227,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 	// executes when target is lost. Button visibility. Kill process method destroys everything
 	private void TargetLost ()
 	{
-		if (mIsShowingARData) 
+		if (mIsShowingARData && !mIsLoadingARData) 
 		{
 			// Targets that support expansion move their content to the screen and show Cancel.
 			// Others end the experience at once through OnCancel.
@@ -1222,7 +1247,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 
 	//set positions for 2d expanded mode
 	public void Setup2DPosition () {
-		model.transform.parent = AugmentationObject.transform;
+		if (model)
+			model.transform.parent = AugmentationObject.transform;
 		if (mARData.TargetType.Equals ("MODEL+VIDEO")) {
 			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
 			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
@@ -1247,7 +1273,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 
 	//set positions for in target mode
 	public void Setup3DPosition () {
-		model.transform.parent = AugmentationObject.transform;
+		if (model)
+			model.transform.parent = AugmentationObject.transform;
 		if (mARData.TargetType.Equals ("MODEL+VIDEO")) {
 			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
 			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);

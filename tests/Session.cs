@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -15,6 +16,7 @@ public abstract class Session : IDisposable
 	protected Session()
 	{
 		Console.SetOut(output);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		PlayerPrefs.FilePath = Path.Combine(folder, "prefs.json");
 		Scenes.JsonServerUrl = new Uri(folder + "/").AbsoluteUri;
 		Scenes.SoundUrl = Write("jingle.wav", "RIFF....WAVE");

@@ -68,7 +68,7 @@ namespace UnityEngine
 		{
 			foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.shader"))
 			{
-				Match m = Regex.Match(File.ReadAllText(file), "^\\s*Shader\\s+\"([^\"]+)\"");
+				Match m = Regex.Match(File.ReadAllText(file), "^\\s*Shader\\s+\"([^\"]+)\"", RegexOptions.Multiline);
 				if (m.Success && m.Groups[1].Value == name)
 					return new Shader { name = name };
 			}

@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 60f;
 
 		public static IReadOnlyList<GameObject> SceneObjects { get { return sceneObjects; } }
+		public static int CoroutineCount { get { return routines.Count; } }
 
 		public static void RunFrames(int count)
 		{

@@ -88,8 +88,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				double ax = Math.Asin(Math.Clamp(-2.0 * (y * z - w * x), -1.0, 1.0));
-				double ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
+				double m02 = 2.0 * (x * z + w * y), m22 = 1.0 - 2.0 * (x * x + y * y);
+				double ax = Math.Atan2(-2.0 * (y * z - w * x), Math.Sqrt(m02 * m02 + m22 * m22));
+				double ay = Math.Atan2(m02, m22);
 				double az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
 				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
 			}
