@@ -111,6 +111,10 @@ public class DataManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetString("strName", "Empty") != "Empty" && PlayerPrefs.GetString("strEmailAddress", "Empty") != "Empty" && PlayerPrefs.GetString("strStart", "Start") != "Start")
         {
+            // The quiz goes on from the score, progress and start time that StoreData and StartQuiz saved.
+            intQuizScore = PlayerPrefs.GetInt("intQuizScore");
+            intQuizProgress = PlayerPrefs.GetInt("QuizProgress");
+            dateStart = DateTime.ParseExact(PlayerPrefs.GetString("strStart"), "dd-MM-yyyy HH:mm:ss", null);
             // This runs before the panels are set. CheckQ1..CheckQ10 look up their targets with
             // FindWithTag and FindObjectsOfType, which return only active objects, so any question
             // panel or button that is inactive at that moment makes these lookups fail.
