@@ -45,16 +45,6 @@ namespace UnityEngine
 			floats[propertyName] = value;
 		}
 
-		public Color GetColor(string propertyName)
-		{
-			return colors.GetValueOrDefault(propertyName);
-		}
-
-		public float GetFloat(string propertyName)
-		{
-			return floats.GetValueOrDefault(propertyName);
-		}
-
 		public override string ToString()
 		{
 			return (shader?.name ?? "no shader") + string.Concat(colors.Select(p => " " + p.Key + "=" + p.Value).Concat(floats.Select(p => " " + p.Key + "=" + p.Value)));
@@ -80,15 +70,12 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
-	// Holds the downloaded bytes; it is not decoded.
+	// Named after the downloaded file; it is not decoded.
 	public class Texture2D : Texture
 	{
-		public int byteCount { get; }
-
-		internal Texture2D(string name, byte[] data)
+		internal Texture2D(string name)
 		{
 			this.name = name;
-			byteCount = data.Length;
 		}
 	}
 

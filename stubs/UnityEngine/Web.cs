@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		public string text { get { return Encoding.UTF8.GetString(Bytes); } }
 
-		public Texture2D texture { get { return new Texture2D(Path.GetFileName(url), Bytes); } }
+		public Texture2D texture { get { return new Texture2D(Path.GetFileName(url)); } }
 
 		public AssetBundle assetBundle { get { return mAssetBundle ??= new AssetBundle(text); } }
 
