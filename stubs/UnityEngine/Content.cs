@@ -15,11 +15,7 @@ namespace UnityEngine
 	{
 		Material mMaterial;
 
-		public Material material
-		{
-			get { return mMaterial ??= new Material(); }
-			set { mMaterial = value; }
-		}
+		public Material material { get { return mMaterial ??= new Material(); } }
 	}
 
 	public class Collider : Behaviour { }

@@ -73,7 +73,7 @@ namespace UnityEngine
 		// OnApplicationPause on every active component that has it.
 		public static void Pause(bool paused)
 		{
-			foreach (MonoBehaviour b in sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
 				Call(b, "OnApplicationPause", paused);
 		}
 
@@ -108,7 +108,7 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b)
 		{
-			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+			return b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		static void Call(MonoBehaviour b, string method, params object[] args)
