@@ -1304,8 +1304,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		mJsonARInfo = new WWW(fullARURL);
 
 		yield return mJsonARInfo;
-		// Loading is marked finished even on error. In that case mARData stays as it was and only
-		// an error is logged.
+		// Loading is marked finished even on error. In that case the target ends as a cancelled one
+		// does and scanning resumes, so only an error is logged and the next target can be recognised.
 		mIsLoadingARData = false;
 
 		if (mJsonARInfo.error == null)
@@ -1320,6 +1320,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		else
 		{
 			Debug.LogError("Error downloading json");
+			TargetDeleted();
+			mCloudRecoBehaviour.CloudRecoEnabled = true;
 		}
 	}
 

@@ -68,6 +68,17 @@ public class ARViewerTests : Session
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
+	// Job 9 on a metadata with no JSON behind it: the error is logged once and scanning resumes.
+	[Fact]
+	public void MissingJsonEndsTheTargetAndScansAgain()
+	{
+		Do("reco Nothere.json", "track TRACKED", "frames 5", "track NO_POSE");
+		Assert.Equal(1, Count("[error] Error downloading json"));
+		Assert.DoesNotContain("[exception]", output.ToString());
+		Assert.True(Object.FindObjectOfType<CloudRecoBehaviour>().CloudRecoEnabled);
+		Show(Target("Clip"));
+	}
+
 	// Job 11: each target type's content on the target, the loading indicator gone.
 	[Fact]
 	public void ShowsContentPerTargetType()
