@@ -690,7 +690,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 	//defines how to interact with model when target is found
 	public void InteractionOnFound () {
 
-		if (mARData.TargetType.Equals("MODEL") || mARData.TargetType.Equals("MODEL+VIDEO") || mARData.TargetType.Equals("MODEL+GREENSCREEN")) {
+		// Nothing to switch until the model has arrived; DownloadingModel then sets its spin.
+		if (model && (mARData.TargetType.Equals("MODEL") || mARData.TargetType.Equals("MODEL+VIDEO") || mARData.TargetType.Equals("MODEL+GREENSCREEN"))) {
 			if (mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE") && mARData.ModelInteractionOnFound.Equals ("AUTOROTATE")) {
 				CanSpin = true;
 			} 
@@ -806,7 +807,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 	//defines how to interact with model when target is expanded
 	public void InteractionOnExpand () {
 
-		if (mARData.TargetType.Equals("MODEL") || mARData.TargetType.Equals("MODEL+VIDEO") || mARData.TargetType.Equals("MODEL+GREENSCREEN")) {
+		// Nothing to switch until the model has arrived; DownloadingModel then sets its spin.
+		if (model && (mARData.TargetType.Equals("MODEL") || mARData.TargetType.Equals("MODEL+VIDEO") || mARData.TargetType.Equals("MODEL+GREENSCREEN"))) {
 			if (mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE") && mARData.ModelInteractionOnFound.Equals ("AUTOROTATE")) {
 				CanSpin = true;
 			} 
@@ -1101,10 +1103,12 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 
 		if (mARData.TargetType == "MODEL") { //destroy model
 			// The reference is taken before Destroy, because Destroy takes effect only at the end
-			// of the frame. SetActive hides the model at once in the meantime.
+			// of the frame. SetActive hides the model at once in the meantime; there is none to hide
+			// when its download failed or has not finished.
 			obj = GameObject.FindWithTag (mARData.ModelName);
 			GameObject.Destroy (GameObject.FindWithTag (mARData.ModelName));
-			obj.SetActive (false);
+			if (obj)
+				obj.SetActive (false);
 			TargetDeleted ();
 		} else if (mARData.TargetType == "VIDEO" || mARData.TargetType == "GREENSCREEN") { //destroy video and clear stream
 			VideoPlayerController.SetActive (false);
@@ -1127,7 +1131,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			VideoPlayerController.SetActive (false);
 			obj = GameObject.FindWithTag (mARData.ModelName);
 			GameObject.Destroy (GameObject.FindWithTag (mARData.ModelName));
-			obj.SetActive (false);
+			if (obj)
+				obj.SetActive (false);
 			arTransform = AugmentationObject.transform;
 			mMediaPlayerCtrl = arTransform.Find ("VideoController").GetComponent<MediaPlayerCtrl>();
 			mMediaPlayerCtrl.DeleteVideoTexture ();
@@ -1250,18 +1255,24 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		if (model)
 			model.transform.parent = AugmentationObject.transform;
 		if (mARData.TargetType.Equals ("MODEL+VIDEO")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			}
 			VideoPlayerStandard.transform.localPosition = new Vector3 (mARData.VideoPositionXOnScreen, mARData.VideoPositionYOnScreen, mARData.VideoPositionZOnScreen);
 			VideoPlayerStandard.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnScreen, mARData.VideoRotationYOnScreen, mARData.VideoRotationZOnScreen);
 		} else if (mARData.TargetType.Equals ("MODEL+GREENSCREEN")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			}
 			VideoPlayerGreenscreen.transform.localPosition = new Vector3 (mARData.VideoPositionXOnScreen, mARData.VideoPositionYOnScreen, mARData.VideoPositionZOnScreen);
 			VideoPlayerGreenscreen.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnScreen, mARData.VideoRotationYOnScreen, mARData.VideoRotationZOnScreen);
 		} else if (mARData.TargetType.Equals ("MODEL")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnScreen, mARData.ModelPositionYOnScreen, mARData.ModelPositionZOnScreen);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnScreen, mARData.ModelRotationYOnScreen, mARData.ModelRotationZOnScreen);
+			}
 		} else if (mARData.TargetType.Equals ("VIDEO")) {
 			VideoPlayerStandard.transform.localPosition = new Vector3 (mARData.VideoPositionXOnScreen, mARData.VideoPositionYOnScreen, mARData.VideoPositionZOnScreen);
 			VideoPlayerStandard.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnScreen, mARData.VideoRotationYOnScreen, mARData.VideoRotationZOnScreen);
@@ -1276,18 +1287,24 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		if (model)
 			model.transform.parent = AugmentationObject.transform;
 		if (mARData.TargetType.Equals ("MODEL+VIDEO")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			}
 			VideoPlayerStandard.transform.localPosition = new Vector3 (mARData.VideoPositionXOnTarget, mARData.VideoPositionYOnTarget, mARData.VideoPositionZOnTarget);
 			VideoPlayerStandard.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnTarget, mARData.VideoRotationYOnTarget, mARData.VideoRotationZOnTarget);
 		} else if (mARData.TargetType.Equals ("MODEL+GREENSCREEN")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			}
 			VideoPlayerGreenscreen.transform.localPosition = new Vector3 (mARData.VideoPositionXOnTarget, mARData.VideoPositionYOnTarget, mARData.VideoPositionZOnTarget);
 			VideoPlayerGreenscreen.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnTarget, mARData.VideoRotationYOnTarget, mARData.VideoRotationZOnTarget);
 		} else if (mARData.TargetType.Equals ("MODEL")) {
-			model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
-			model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			if (model) {
+				model.transform.localPosition = new Vector3 (mARData.ModelPositionXOnTarget, mARData.ModelPositionYOnTarget, mARData.ModelPositionZOnTarget);
+				model.transform.localRotation = Quaternion.Euler (mARData.ModelRotationXOnTarget, mARData.ModelRotationYOnTarget, mARData.ModelRotationZOnTarget);
+			}
 		} else if (mARData.TargetType.Equals ("VIDEO")) {
 			VideoPlayerStandard.transform.localPosition = new Vector3 (mARData.VideoPositionXOnTarget, mARData.VideoPositionYOnTarget, mARData.VideoPositionZOnTarget);
 			VideoPlayerStandard.transform.localRotation = Quaternion.Euler (mARData.VideoRotationXOnTarget, mARData.VideoRotationYOnTarget, mARData.VideoRotationZOnTarget);
@@ -1310,12 +1327,22 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 
 		if (mJsonARInfo.error == null)
 		{
-			JSONParser jsonARParser = new JSONParser();
-			ARData arData = jsonARParser.ParseString(mJsonARInfo.text);
+			try
+			{
+				JSONParser jsonARParser = new JSONParser();
+				ARData arData = jsonARParser.ParseString(mJsonARInfo.text);
 
-			mARData = arData;
+				mARData = arData;
 
-			mARInformationParser.UpdateARData(arData);
+				mARInformationParser.UpdateARData(arData);
+			}
+			catch (System.Exception e)
+			{
+				// Settings text that the parser can't read ends the target as a failed download does.
+				Debug.LogError("Error parsing json: " + e.Message);
+				TargetDeleted();
+				mCloudRecoBehaviour.CloudRecoEnabled = true;
+			}
 		}
 		else
 		{

@@ -147,7 +147,7 @@ public class DataManager : MonoBehaviour
 
         else
         {
-            if (!EmailInput.text.Contains("@"))
+            if (!EmailInput.text.Contains("@") || !EmailInput.text.Contains("."))
             {
                 if (EmailInput.text != null)
                 {
@@ -192,7 +192,7 @@ public class DataManager : MonoBehaviour
 
         TimeSpan hoursdifference = dateEnd.Subtract(dateStart);
 
-        strCompareTime = String.Format("{0} Hours, {1} Minutes, {2} Seconds.", hoursdifference.Hours, hoursdifference.Minutes, hoursdifference.Seconds);
+        strCompareTime = String.Format("{0} Hours, {1} Minutes, {2} Seconds.", (int)hoursdifference.TotalHours, hoursdifference.Minutes, hoursdifference.Seconds);
 
         PlayerPrefs.SetString("strCompareTime", strCompareTime);
 
@@ -710,9 +710,9 @@ public class DataManager : MonoBehaviour
         byte[] rawData = form.data;
         WWW www = new WWW(BASE_URL, rawData);
 
-        // SubmitState becomes "Success" once the request has been created, before any reply
-        // arrives. A failed or unfinished upload still counts as sent, and CheckIfQuizComplete
-        // will never post again on this device.
+        // SubmitState becomes "Success" once the request has been created, so nothing posts again
+        // while it is under way. A failed upload sets it back to "Empty", and the next launch sends
+        // the results again through FindPreviousResults.
         PlayerPrefs.SetString("SubmitState", "Success");
 
         yield return www;
@@ -720,6 +720,7 @@ public class DataManager : MonoBehaviour
         if (www.error != null)
         {
             Debug.Log(www.error);
+            PlayerPrefs.SetString("SubmitState", "Empty");
         }
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -152,15 +154,13 @@ public class JSONParser
 	{
 		ARData dataToReturn = new ARData();
 
-		//Split the string up by commas to seperate lines
-		string[] toParseLines = val.Split(',');
+		//Split the string up by commas to seperate lines; a comma inside a quoted value stays in it
+		string[] toParseLines = Regex.Split(val, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
 
 		foreach (string line in toParseLines) 
 		{
-			// Only the first colon separates key from value, so any field read through
-			// thisLineSplit[1] alone loses everything after a second colon in its value. The URL
-			// branches below are the only ones that rejoin the remaining pieces.
-			string[] thisLineSplit = line.Split (':');
+			// Only the first colon separates key from value, so a value keeps every colon in it.
+			string[] thisLineSplit = line.Split (new char[] { ':' }, 2);
 
 			//If this line is valid
 			if(thisLineSplit.Length > 1)
@@ -222,66 +222,66 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(VIDEO_SCALEX_KEY)) 
 				{
-					// float.Parse uses the current culture, so the decimal separator it accepts
-					// depends on the device settings. Text that is empty or not a number throws
+					// float.Parse reads the invariant culture, so the decimal separator is a period
+					// whatever the device settings. Text that is empty or not a number throws
 					// FormatException and ends the whole parse.
-					dataToReturn.SetVideoScaleX(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoScaleX(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_SCALEY_KEY)) 
 				{
-					dataToReturn.SetVideoScaleY(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoScaleY(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_SCALEZ_KEY)) 
 				{
-					dataToReturn.SetVideoScaleZ(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoScaleZ(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoRotationXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoRotationYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetVideoRotationZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoRotationXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoRotationYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(VIDEO_ROTATIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetVideoRotationZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetVideoRotationZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_URLIOS_KEY)) 
 				{
@@ -339,63 +339,63 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(MODEL_SCALEX_KEY)) 
 				{
-					dataToReturn.SetModelScaleX(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelScaleX(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_SCALEY_KEY)) 
 				{
-					dataToReturn.SetModelScaleY(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelScaleY(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_SCALEZ_KEY)) 
 				{
-					dataToReturn.SetModelScaleZ(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelScaleZ(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelRotationXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelRotationYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetModelRotationZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelRotationXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelRotationYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(MODEL_ROTATIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetModelRotationZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetModelRotationZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(GREENSCREEN_COLOURR_KEY)) 
 				{
@@ -419,11 +419,11 @@ public class JSONParser
 				else if(thisLineKey.Equals(GREENSCREEN_SENSITIVITY_KEY)) 
 				{
 					// Sensitivity and smoothing are passed on as floats with no range check here.
-					dataToReturn.SetGreenscreenSensitivity(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetGreenscreenSensitivity(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(GREENSCREEN_SMOOTH_KEY)) 
 				{
-					dataToReturn.SetGreenscreenSmooth(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetGreenscreenSmooth(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_URL_KEY)) 
 				{
@@ -442,33 +442,32 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetLogoPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetLogoPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetLogoPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetLogoPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetLogoPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetLogoPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetLogoPositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_STATUS_KEY)) 
 				{
-					// Status, type, action path and text are kept as raw strings. Only the text
-					// between the first two quote-delimited colon pieces is used, so a colon
-					// inside these values cuts the value short.
+					// Status, type, action path and text are kept as raw strings, colons and commas
+					// included.
 					dataToReturn.SetButton1Status(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(BUTTON1_TYPE_KEY)) 
@@ -534,27 +533,27 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton1PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton1PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton1PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton1PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton1PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON1_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton1PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton1PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_STATUS_KEY)) 
 				{
@@ -621,27 +620,27 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton2PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton2PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton2PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton2PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton2PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON2_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton2PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton2PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_STATUS_KEY)) 
 				{
@@ -708,27 +707,27 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONX_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton3PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionXOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONY_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton3PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionYOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONZ_ONTARGET_KEY)) 
 				{
-					dataToReturn.SetButton3PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionZOnTarget(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONX_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton3PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionXOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONY_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton3PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionYOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 				else if(thisLineKey.Equals(BUTTON3_POSITIONZ_ONSCREEN_KEY)) 
 				{
-					dataToReturn.SetButton3PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1])));
+					dataToReturn.SetButton3PositionZOnScreen(float.Parse(GetJSONValue(thisLineSplit[1]), NumberStyles.Float, CultureInfo.InvariantCulture));
 				}
 			}
 		}

@@ -68,12 +68,19 @@ public class ARViewerTests : Session
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
-	// Job 9 on a metadata with no JSON behind it: the error is logged once and scanning resumes.
+	// Job 9 on a metadata with no JSON behind it, then on a JSON that can't be parsed: each error is
+	// logged once and scanning resumes.
 	[Fact]
 	public void MissingJsonEndsTheTargetAndScansAgain()
 	{
-		Do("reco Nothere.json", "track TRACKED", "frames 5", "track NO_POSE");
-		Assert.Equal(1, Count("[error] Error downloading json"));
+		Write("Broken.json", "{\"target_Name\": \"Broken\", \"video_ScaleX\": 5}");
+		foreach ((string metadata, string error) in new[] { ("Nothere.json", "[error] Error downloading json"), ("Broken.json", "[error] Error parsing json") })
+		{
+			Do("reco " + metadata, "track TRACKED");
+			Until(() => Count(error) > 0);
+			Do("frames 5", "track NO_POSE");
+			Assert.Equal(1, Count(error));
+		}
 		Assert.DoesNotContain("[exception]", output.ToString());
 		Assert.True(Object.FindObjectOfType<CloudRecoBehaviour>().CloudRecoEnabled);
 		Show(Target("Clip"));
@@ -172,6 +179,13 @@ public class ARViewerTests : Session
 		Assert.Equal(270f, model.localRotation.eulerAngles.y, 0.01f);
 		Do("drag -50");
 		Assert.Equal(90f, model.localRotation.eulerAngles.y, 0.01f);
+
+		// Static on the target, turned by dragging once on the screen.
+		Do("tap ContentManager.OnCancel", "frames 1");
+		Show(Target("Robot", "target_Type", "MODEL", "model_Interaction_OnExpand", "DYNAMIC180"));
+		model = GameObject.FindWithTag("Robot").transform;
+		Do("track TRACKED", "track NO_POSE", "frames 2", "drag 3");
+		Assert.Equal(330f, model.localRotation.eulerAngles.y, 0.01f);
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
@@ -193,6 +207,15 @@ public class ARViewerTests : Session
 		Assert.Equal("(1.00, 0.00, 0.00)", Get("VideoPlayerStandard").transform.localPosition.ToString());
 		Assert.True(Get("TargetCanvasButton1").activeSelf && !Get("ScreenCanvasButton1").activeSelf && Get("TargetCanvasLogo").activeSelf);
 		Assert.True(Get("HomeButton").activeSelf && !Get("CancelButton").activeSelf);
+
+		// A model target lost and found again before its model has arrived.
+		Do("tap ContentManager.OnCancel", "frames 1", "reco " + Target("Robot", "target_Type", "MODEL", "model_Interaction_OnFound", "DYNAMIC180"));
+		Until(() => Count("robot.bundle version 1") == 1);
+		Do("track NO_POSE");
+		Assert.True(Get("CancelButton").activeSelf);
+		Do("track TRACKED");
+		Assert.True(Get("HomeButton").activeSelf);
+		Until(() => GameObject.FindWithTag("Robot") != null);
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
@@ -207,10 +230,13 @@ public class ARViewerTests : Session
 		Assert.Equal("ImageTarget", Get("AugmentationObject").transform.parent.name);
 	}
 
-	// Job 16: cancelling a model, then a green-screen video, then recognising a third target.
+	// Job 16: cancelling a model whose bundle can't be downloaded, a model, then a green-screen
+	// video, then recognising a fourth target.
 	[Fact]
 	public void CancelClearsContentForTheNextTarget()
 	{
+		Show(Target("Ghost", "target_Type", "MODEL", "model_UrlAndroid", new System.Uri(folder + "/ghost.bundle").AbsoluteUri));
+		Do("tap ContentManager.OnCancel", "frames 1");
 		Show(Target("Robot", "target_Type", "MODEL"));
 		Do("tap ContentManager.OnCancel", "frames 1");
 		Assert.Null(GameObject.FindWithTag("Robot"));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -9,7 +10,8 @@ using Xunit;
 public class JSONParserTests
 {
 	// Job 10: a full settings text, one line per key of JSONParser, each value reaching the ARData
-	// property of the same name; URLs, with and without a port, keep every colon and are trimmed.
+	// property of the same name; URLs, with and without a port, keep every colon and are trimmed;
+	// a comma or a colon inside a value stays in it.
 	[Fact]
 	public void EveryKeyReachesItsField()
 	{
@@ -29,14 +31,14 @@ public class JSONParserTests
 	static object Expected(PropertyInfo field, int i)
 	{
 		if (field.Name.EndsWith("Url"))
-			return field.Name == "VideoUrl" ? "https://host/video.mp4" : "http://host:8080/" + field.Name;
+			return field.Name == "VideoUrl" ? "https://host/video.mp4" : "http://host:8080/" + field.Name + "?a=1,2";
 		if (field.PropertyType == typeof(float))
 			return (float)i;
 		if (field.PropertyType == typeof(byte))
 			return (byte)i;
 		if (field.PropertyType == typeof(int))
 			return i;
-		return "text" + i;
+		return "text: " + i + ", more";
 	}
 
 	// The error paths that the parser's comments state; unknown keys and lines without a colon are
@@ -54,5 +56,20 @@ public class JSONParserTests
 		ARData data = parser.ParseString("{\"unknown_Key\": \"x\", no colon here, \"target_Name\": \"Poster\"}");
 		Assert.Equal("Poster", data.TargetName);
 		Assert.Null(parser.ParseString("").TargetType);
+	}
+
+	// A period is the decimal separator on a device whose locale uses a comma.
+	[Fact]
+	public void NumbersReadTheSameInEveryLocale()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(1.5f, new JSONParser().ParseString("{\"video_ScaleX\": \"1.5\"}").VideoScaleX);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -82,8 +83,9 @@ public class QuizTests : Session
 		Assert.Equal("Question 2 Submitted!", Get("Question2Text").GetComponent<Text>().text);
 	}
 
-	// Opens a listener on 127.0.0.1 as the form's URL and collects the decoded posts.
-	List<List<(string name, string value)>> FormListener()
+	// Opens a listener on 127.0.0.1 as the form's URL and collects the decoded posts; the first
+	// refused ones are answered 500 and not kept.
+	List<List<(string name, string value)>> FormListener(int refused = 0)
 	{
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
@@ -98,15 +100,19 @@ public class QuizTests : Session
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				lock (posts)
-					posts.Add(FormServer.Decode(new StreamReader(context.Request.InputStream).ReadToEnd()));
+				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+				if (refused-- > 0)
+					context.Response.StatusCode = 500;
+				else
+					lock (posts)
+						posts.Add(FormServer.Decode(body));
 				context.Response.Close();
 			}
 		});
 		return posts;
 	}
 
-	void Completes(List<List<(string name, string value)>> posts, int score)
+	void Completes(List<List<(string name, string value)>> posts, int score, string duration = "0 Hours, 0 Minutes, ")
 	{
 		Until(() => posts.Count == 1);
 		Do("frames 10");
@@ -115,7 +121,7 @@ public class QuizTests : Session
 		Assert.Equal(36, fields.Count);
 		Assert.Equal("Ann ann@example.org " + score, fields["entry.848780425"] + " " + fields["entry.856781643"] + " " + fields["entry.1923912930"]);
 		Assert.Equal("B CORRECT C INCORRECT", fields["entry.1105635060"] + " " + fields["entry.1850804480"] + " " + fields["entry.1271642434"] + " " + fields["entry.2123217384"]);
-		Assert.StartsWith("0 Hours, 0 Minutes, ", fields["entry.994784816"]);
+		Assert.StartsWith(duration, fields["entry.994784816"]);
 		Assert.True(Get("CompletePanel").activeSelf);
 		Do("tap DataManager.ReturnToAR");
 		Assert.Equal(new string[0], Active("CompletePanel", "PanelBackground"));
@@ -133,7 +139,25 @@ public class QuizTests : Session
 		Completes(posts, 8);
 	}
 
-	// Job 21: how-to when registered, then a relaunch after four answers that goes on to the end.
+	// Job 20: an upload that fails is not counted as sent, and the next launch sends it again.
+	[Fact]
+	public void FailedUploadIsSentAgainOnRelaunch()
+	{
+		List<List<(string name, string value)>> posts = FormListener(1);
+		Register();
+		Do("tap DataManager.StartQuiz");
+		for (int question = 1; question <= 10; question++)
+			Answer(question, question != 10 && question != 4);
+		Until(() => Count("500 Internal Server Error") == 1);
+		Assert.Empty(posts);
+		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+		Host.Start();
+		OpenQuiz();
+		Completes(posts, 8);
+	}
+
+	// Job 21: how-to when registered, then a relaunch a day later after four answers that goes on
+	// to the end.
 	[Fact]
 	public void RelaunchGoesOnFromWhatWasSaved()
 	{
@@ -146,6 +170,7 @@ public class QuizTests : Session
 		Do("tap DataManager.StartQuiz");
 		for (int question = 1; question <= 4; question++)
 			Answer(question, question % 2 == 1);
+		PlayerPrefs.SetString("strStart", DateTime.Now.AddHours(-26).ToString("dd-MM-yyyy HH:mm:ss"));
 		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
 		Host.Start();
 		OpenQuiz();
@@ -155,7 +180,7 @@ public class QuizTests : Session
 		Assert.False(Get("Q4").GetComponent<Button>().interactable);
 		for (int question = 5; question <= 10; question++)
 			Answer(question, question != 10);
-		Completes(posts, 7);
+		Completes(posts, 7, "26 Hours, 0 Minutes, ");
 	}
 
 	// Job 22
