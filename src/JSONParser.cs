@@ -207,8 +207,8 @@ public class JSONParser
 					{
 						resultUrl += thisLineSplit [lineVal];
 
-						// A colon goes back in between every two value pieces, so a URL keeps all of
-						// its colons, the port's included.
+						// The key split leaves the value in one piece, colons included; a colon would
+						// go back in between pieces, so a URL keeps all of its colons either way.
 						if (lineVal < thisLineSplit.Length - 1) 
 						{
 							resultUrl += ":";
