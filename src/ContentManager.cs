@@ -50,8 +50,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 	private Animator anim;
 	private AudioSource source;
 	private string AudioUrl;
-	string ScriptName2 = "RotateObject180";
-	string ScriptName3 = "RotateObject360";
+	string ScriptName180 = "RotateObject180";
+	string ScriptName360 = "RotateObject360";
 	public bool CanSpin = false;
     float SpinX = 0f;
     float SpinY = 0f;
@@ -700,7 +700,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 					// The type is looked up by its assembly-qualified name
 					// "RotateObject180,Assembly-CSharp", so the class must stay in the default
 					// script assembly under that name.
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -709,7 +709,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -733,7 +733,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("STATIC") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC180")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -742,7 +742,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("STATIC") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -752,7 +752,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			else if (mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC180")) {
 				CanSpin = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -762,7 +762,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			else if (mARData.ModelInteractionOnExpand.Equals ("AUTOROTATE") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
 				CanSpin = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -778,7 +778,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
 					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} else {
 					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = true;
@@ -794,7 +794,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
 					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -814,7 +814,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			} 
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC180")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -823,7 +823,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360") && mARData.ModelInteractionOnFound.Equals ("DYNAMIC360")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -846,7 +846,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("STATIC") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -855,7 +855,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			}
 			else if (mARData.ModelInteractionOnFound.Equals ("STATIC") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360")) {
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -865,7 +865,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			else if (mARData.ModelInteractionOnFound.Equals ("AUTOROTATE") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC180")) {
 				CanSpin = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -875,7 +875,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			else if (mARData.ModelInteractionOnFound.Equals ("AUTOROTATE") && mARData.ModelInteractionOnExpand.Equals ("DYNAMIC360")) {
 				CanSpin = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -891,7 +891,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () != null)
 					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName3 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName360 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
@@ -907,7 +907,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> () != null)
 					GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject360> ().enabled = false;
 				if (GameObject.FindWithTag (mARData.ModelName).GetComponent<RotateObject180> () == null) {
-					System.Type dynamicClass = System.Type.GetType (ScriptName2 + ",Assembly-CSharp");
+					System.Type dynamicClass = System.Type.GetType (ScriptName180 + ",Assembly-CSharp");
 					model.transform.gameObject.AddComponent (dynamicClass);
 				} 
 				else {
