@@ -74,7 +74,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		if (tb)
 		{
 			// register this handler to the tracker
-			tb.RegisterTrackableEventHandler((ITrackableEventHandler)this);
+			tb.RegisterTrackableEventHandler(this);
 		}
 
 		// Kept so OnCancel can turn cloud scanning back on after an experience ends.
@@ -83,7 +83,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		if (mCloudRecoBehaviour)
 		{
 			// register this handler for recognised targets
-			mCloudRecoBehaviour.RegisterEventHandler((ICloudRecoEventHandler)this);
+			mCloudRecoBehaviour.RegisterEventHandler(this);
 		}
 
 		// Renderers, colliders, canvases and lights stay off until ShowObject, so nothing flashes
@@ -368,11 +368,10 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
         if(CanSpin)
         {
 			if (mARData.TargetType.Equals ("MODEL") || mARData.TargetType.Equals ("MODEL+VIDEO") || mARData.TargetType.Equals ("MODEL+GREENSCREEN")) {
-				GameObject spinObject = null;
 				// The loaded model is found by a tag equal to ModelName, so the model in the
 				// bundle must carry a tag with exactly that name. The same lookup is used by the
 				// buttons, the interaction methods and KillProcess.
-				spinObject = GameObject.FindWithTag (mARData.ModelName);
+				GameObject spinObject = GameObject.FindWithTag (mARData.ModelName);
 				spinObject.transform.Rotate(new Vector3 (SpinX, SpinY, SpinZ), Speed * Time.deltaTime);
 			} else {
 				return;
@@ -393,8 +392,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			// For animation buttons, ActionPath is the name of an Animator trigger and is hashed
 			// the same way Animator does it; the Animator may sit anywhere under the tagged model.
 			int animId = Animator.StringToHash (mARData.Button1ActionPath); 
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button1Type.Equals ("ANIMATION+SOUND")) {
@@ -403,8 +401,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 			AudioUrl = mARData.Button1Url;
 			DownloadAudio ();
 			int animId = Animator.StringToHash (mARData.Button1ActionPath);
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button1Type.Equals ("SOUND")) {
@@ -435,16 +432,14 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		// different action depending on the Button Type from JSON file. For example, in this case three buttons with animations and sound
 		if (mARData.Button2Type.Equals ("ANIMATION")) {
 			int animId = Animator.StringToHash (mARData.Button2ActionPath); 
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button2Type.Equals ("ANIMATION+SOUND")) {
 			AudioUrl = mARData.Button2Url;
 			DownloadAudio ();
 			int animId = Animator.StringToHash (mARData.Button2ActionPath);
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button2Type.Equals ("SOUND")) {
@@ -471,16 +466,14 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler, ICloudRecoE
 		// different action depending on the Button Type from JSON file. For example, in this case three buttons with animations and sound
 		if (mARData.Button3Type.Equals ("ANIMATION")) {
 			int animId = Animator.StringToHash (mARData.Button3ActionPath); 
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button3Type.Equals ("ANIMATION+SOUND")) {
 			AudioUrl = mARData.Button3Url;
 			DownloadAudio ();
 			int animId = Animator.StringToHash (mARData.Button3ActionPath);
-			GameObject animObject = null;
-			animObject = GameObject.FindWithTag (mARData.ModelName);
+			GameObject animObject = GameObject.FindWithTag (mARData.ModelName);
 			anim = animObject.GetComponentInChildren<Animator> ();
 			anim.SetTrigger (animId);
 		} else if (mARData.Button3Type.Equals ("SOUND")) {
