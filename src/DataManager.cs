@@ -205,7 +205,7 @@ public class DataManager : MonoBehaviour
         // GetComponentInChildren also searches the object itself, so this returns the clicked
         // Button when it has one.
         ButtonPressed = button.transform.GetComponentInChildren<Button>();
-        strButtonPressedName = button.name.ToString();
+        strButtonPressedName = button.name;
 
         // The button's name picks which question's PlayerPrefs keys StoreData writes to. Names
         // other than Q1..Q10 fall through and store nothing.
@@ -598,7 +598,6 @@ public class DataManager : MonoBehaviour
             strAnswerResult = "INCORRECT";
             // An incorrect answer leaves the score unchanged, but the current in-memory score is
             // still written back.
-            intQuizScore = intQuizScore;
             PlayerPrefs.SetInt("intQuizScore", intQuizScore);
             PlayerPrefs.SetString(AnswerResult, strAnswerResult);
         }
