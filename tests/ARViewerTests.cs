@@ -56,7 +56,7 @@ public class ARViewerTests : Session
 		return Get(name).GetComponent<T>();
 	}
 
-	// Job 9, with tracking reported before the JSON has arrived.
+	// A recognised target, with tracking reported before its JSON has arrived.
 	[Fact]
 	public void RecognisedTargetLoadsItsJson()
 	{
@@ -68,7 +68,7 @@ public class ARViewerTests : Session
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
-	// Job 9 on a metadata with no JSON behind it, then on a JSON that can't be parsed: each error is
+	// A metadata with no JSON behind it, then a JSON that can't be parsed: each error is
 	// logged once and scanning resumes.
 	[Fact]
 	public void MissingJsonEndsTheTargetAndScansAgain()
@@ -86,7 +86,7 @@ public class ARViewerTests : Session
 		Show(Target("Clip"));
 	}
 
-	// Job 11: each target type's content on the target, the loading indicator gone.
+	// Each target type's content on the target, the loading indicator gone.
 	[Fact]
 	public void ShowsContentPerTargetType()
 	{
@@ -114,7 +114,7 @@ public class ARViewerTests : Session
 		Assert.Contains("WWW GET " + Scenes.JsonServerUrl + "robot.bundle version 1", output.ToString());
 	}
 
-	// Job 12: buttons on the target, the logo on the screen and in both canvases, anchors centred.
+	// Buttons on the target, the logo on the screen and in both canvases, anchors centred.
 	[Fact]
 	public void ButtonsAndLogoFollowTheirSetup()
 	{
@@ -137,7 +137,7 @@ public class ARViewerTests : Session
 		}
 	}
 
-	// Job 13: each action kind, with its analytics event.
+	// Each action kind, with its analytics event.
 	[Theory]
 	[InlineData("ANIMATION", "Wave", "Animator on Robot(Clone): trigger Wave")]
 	[InlineData("ANIMATION+SOUND", "Wave", "Animator on Robot(Clone): trigger Wave", "AudioSource on AudioPlayer: playing file://")]
@@ -154,7 +154,7 @@ public class ARViewerTests : Session
 		Assert.Contains("Analytics.CustomEvent: Robot:" + type + " Activated", output.ToString());
 	}
 
-	// Job 14: a model that spins on the target and is dragged on the screen, then one whose drag
+	// A model that spins on the target and is dragged on the screen, then one whose drag
 	// stops 90 degrees either way.
 	[Fact]
 	public void ModelSpinsAndTurnsByDragging()
@@ -189,7 +189,7 @@ public class ARViewerTests : Session
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
-	// Job 15: a VIDEO target that expands moves to the screen and comes back when found.
+	// A VIDEO target that expands moves to the screen and comes back when found.
 	[Fact]
 	public void LostTargetExpandsToTheScreen()
 	{
@@ -219,7 +219,7 @@ public class ARViewerTests : Session
 		Assert.DoesNotContain("[exception]", output.ToString());
 	}
 
-	// Job 15: one that does not expand ends the experience.
+	// One that does not expand ends the experience.
 	[Fact]
 	public void LostTargetWithoutExpandIsCancelled()
 	{
@@ -230,7 +230,7 @@ public class ARViewerTests : Session
 		Assert.Equal("ImageTarget", Get("AugmentationObject").transform.parent.name);
 	}
 
-	// Job 16: cancelling a model whose bundle can't be downloaded, a model, then a green-screen
+	// Cancelling a model whose bundle can't be downloaded, a model, then a green-screen
 	// video, then recognising a fourth target.
 	[Fact]
 	public void CancelClearsContentForTheNextTarget()

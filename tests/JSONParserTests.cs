@@ -9,7 +9,7 @@ using Xunit;
 
 public class JSONParserTests
 {
-	// Job 10: a full settings text, one line per key of JSONParser, each value reaching the ARData
+	// A full settings text, one line per key of JSONParser, each value reaching the ARData
 	// property of the same name; URLs, with and without a port, keep every colon and are trimmed;
 	// a comma or a colon inside a value stays in it.
 	[Fact]

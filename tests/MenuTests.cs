@@ -14,14 +14,13 @@ public class MenuTests : Session
 		return output.ToString().Split('\n').Where(l => l.StartsWith("Scene loaded: ")).Select(l => l.Substring(14).Trim()).ToArray();
 	}
 
-	// Job 1
 	[Fact]
 	public void StartsInMenuLoadWhichLoadsMenu()
 	{
 		Assert.Equal(new[] { "MenuLoad", "Menu" }, Loaded());
 	}
 
-	// Jobs 2 and 3, from either menu script
+	// From either menu script
 	[Theory]
 	[InlineData("ButtonManager.LoadLaunch", "LaunchLoad", "Launch")]
 	[InlineData("ButtonEventHandler.Load_AR", "LaunchLoad", "Launch")]
@@ -33,7 +32,6 @@ public class MenuTests : Session
 		Assert.Equal(new[] { "MenuLoad", "Menu", loading, scene }, Loaded());
 	}
 
-	// Job 4
 	[Fact]
 	public void QuitGoesBackToTheMenu()
 	{
@@ -42,7 +40,6 @@ public class MenuTests : Session
 		Assert.Equal("Menu", SceneManager.ActiveSceneName);
 	}
 
-	// Job 5
 	[Fact]
 	public void LinksOpenTheirUrls()
 	{
@@ -52,7 +49,7 @@ public class MenuTests : Session
 		Assert.Contains("Application.OpenURL: http://www.design-studio.example/Samples/Samples.pdf", output.ToString());
 	}
 
-	// Job 6: each panel shows itself and hides the other two.
+	// Each panel shows itself and hides the other two.
 	[Fact]
 	public void AboutPopupShowsOnePanelAtATime()
 	{
@@ -67,7 +64,7 @@ public class MenuTests : Session
 		Assert.False(Get("PopupPanel").activeSelf);
 	}
 
-	// Job 7: not played before the stream has arrived, then played once.
+	// Not played before the stream has arrived, then played once.
 	[Fact]
 	public void StreamedSoundPlaysOnceReady()
 	{
@@ -88,7 +85,7 @@ public class MenuTests : Session
 		Assert.Equal(1, Count("AudioSource on AudioStreamer: playing http://127.0.0.1"));
 	}
 
-	// Job 8: continuous autofocus once Vuforia has started and again on resume, not before.
+	// Continuous autofocus once Vuforia has started and again on resume, not before.
 	[Fact]
 	public void CameraFocusFollowsVuforiaAndResume()
 	{

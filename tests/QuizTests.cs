@@ -35,7 +35,7 @@ public class QuizTests : Session
 		return names.Where(n => Get(n).activeSelf).ToArray();
 	}
 
-	// Job 17: the register panel first, each missing-details message, then success.
+	// The register panel first, each missing-details message, then success.
 	[Fact]
 	public void RegisterChecksNameAndEmail()
 	{
@@ -55,7 +55,6 @@ public class QuizTests : Session
 		Assert.Equal(new[] { "HowToPanel" }, Active("RegisterPanel", "HowToPanel"));
 	}
 
-	// Job 18
 	[Fact]
 	public void StartQuizSavesTheStartTime()
 	{
@@ -65,7 +64,7 @@ public class QuizTests : Session
 		Assert.Equal(new[] { "QuizProgressPanel", "QuizHomeButton" }, Active("PanelBackground", "HowToPanel", "QuizProgressPanel", "QuizHomeButton"));
 	}
 
-	// Job 19: a correct then an incorrect answer.
+	// A correct then an incorrect answer.
 	[Fact]
 	public void AnswerIsSavedAndItsPanelMarked()
 	{
@@ -127,7 +126,7 @@ public class QuizTests : Session
 		Assert.Equal(new string[0], Active("CompletePanel", "PanelBackground"));
 	}
 
-	// Job 20: the tenth answer posts every field once.
+	// The tenth answer posts every field once.
 	[Fact]
 	public void TenthAnswerPostsTheResultsOnce()
 	{
@@ -139,7 +138,7 @@ public class QuizTests : Session
 		Completes(posts, 8);
 	}
 
-	// Job 20: an upload that fails is not counted as sent, and the next launch sends it again.
+	// An upload that fails is not counted as sent, and the next launch sends it again.
 	[Fact]
 	public void FailedUploadIsSentAgainOnRelaunch()
 	{
@@ -156,7 +155,7 @@ public class QuizTests : Session
 		Completes(posts, 8);
 	}
 
-	// Job 21: how-to when registered, then a relaunch a day later after four answers that goes on
+	// How-to when registered, then a relaunch a day later after four answers that goes on
 	// to the end.
 	[Fact]
 	public void RelaunchGoesOnFromWhatWasSaved()
@@ -183,7 +182,6 @@ public class QuizTests : Session
 		Completes(posts, 7, "26 Hours, 0 Minutes, ");
 	}
 
-	// Job 22
 	[Fact]
 	public void SubmitAnswerLogsTheSelectedObject()
 	{
