@@ -159,7 +159,7 @@ public class JSONParser
 
 		foreach (string line in toParseLines) 
 		{
-			// Only the first colon separates key from value, so a value keeps every colon in it.
+			// Only the first colon separates key from value, so a value, a URL included, keeps every colon in it.
 			string[] thisLineSplit = line.Split (new char[] { ':' }, 2);
 
 			//If this line is valid
@@ -201,20 +201,7 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(VIDEO_URL_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						// The key split leaves the value in one piece, colons included; a colon would
-						// go back in between pieces, so a URL keeps all of its colons either way.
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetVideoUrl(GetJSONValue(resultUrl));
+					dataToReturn.SetVideoUrl(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(VIDEO_LOOP_KEY)) 
 				{
@@ -285,35 +272,11 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(MODEL_URLIOS_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					// The iOS and Android model links are rebuilt in the same way as the video
-					// URL.
-					dataToReturn.SetModelUrlIos(GetJSONValue(resultUrl));
+					dataToReturn.SetModelUrlIos(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(MODEL_URLANDROID_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetModelUrlAndroid(GetJSONValue(resultUrl));
+					dataToReturn.SetModelUrlAndroid(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(MODEL_NAME_KEY)) 
 				{
@@ -427,18 +390,7 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(LOGO_URL_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetLogoUrl(GetJSONValue(resultUrl));
+					dataToReturn.SetLogoUrl(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(LOGO_POSITIONX_ONTARGET_KEY)) 
 				{
@@ -480,18 +432,7 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON1_URL_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetButton1Url(GetJSONValue(resultUrl));
+					dataToReturn.SetButton1Url(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(BUTTON1_TEXT_KEY)) 
 				{
@@ -569,18 +510,7 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON2_URL_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetButton2Url(GetJSONValue(resultUrl));
+					dataToReturn.SetButton2Url(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(BUTTON2_TEXT_KEY)) 
 				{
@@ -656,18 +586,7 @@ public class JSONParser
 				}
 				else if(thisLineKey.Equals(BUTTON3_URL_KEY)) 
 				{
-					//If it's an HTTP URL it put in a :, we need to account for this and just add everything after the first : 
-					string resultUrl = string.Empty;
-					for (int lineVal = 1; lineVal < thisLineSplit.Length; lineVal++) 
-					{
-						resultUrl += thisLineSplit [lineVal];
-
-						if (lineVal < thisLineSplit.Length - 1) 
-						{
-							resultUrl += ":";
-						}
-					}
-					dataToReturn.SetButton3Url(GetJSONValue(resultUrl));
+					dataToReturn.SetButton3Url(GetJSONValue(thisLineSplit[1]));
 				}
 				else if(thisLineKey.Equals(BUTTON3_TEXT_KEY)) 
 				{
